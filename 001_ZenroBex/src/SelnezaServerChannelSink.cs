@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Messaging;
-using NZipLib;
+using ICSharpCode.SharpZipLib;
 using ZenroBex.IO;
 
 namespace ZenroBex

@@ -5,8 +5,8 @@ using System.Runtime.Serialization.Formatters.Soap;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using System.IO;
-using NZlib.Streams;
-using NZlib.Compression;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 using ZenroBex.IO;
 
 namespace ZenroBex

@@ -9,7 +9,7 @@ using SqlConverter.Forms;
 // DB 엔진 네임스페이스
 using SqlConverter.DBConnection;
 using SqlConverter.DataController;
-using SqlConverter.DataController.Engine;
+using static SqlConverter.DataController.Engine;
 // 로깅 네임스페이스
 using SqlConverter.LogMaker;
 

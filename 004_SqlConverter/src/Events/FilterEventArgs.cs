@@ -2,7 +2,7 @@ namespace SqlConverter.Events
 {
 	using System;
 	
-	using SqlConverter.DataController.Engine;
+	using static global::SqlConverter.DataController.Engine;
 	
 	
 	/// <summary>

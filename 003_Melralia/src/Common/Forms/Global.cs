@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Melralia.Common.Forms;
 using System;
 using Melralia.Common.Scheme;
-using Melralia.Common.Controls;
 
 namespace Melralia.Common.Forms
 {

@@ -1,7 +1,7 @@
 namespace Melralia.Common.Repository
 {
     using Melralia.Common.Forms;
-    using Melralia.Common.Scheme.CustomScheme;
+    using static Melralia.Common.Scheme.CustomScheme;
     using System;
     using System.Collections.Generic;
     using System.Collections.Specialized;
