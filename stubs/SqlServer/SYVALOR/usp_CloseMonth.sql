@@ -1,0 +1,6 @@
+CREATE PROCEDURE usp_CloseMonth
+    @Month CHAR(6)
+AS
+    IF EXISTS (SELECT 1 FROM CLOSING WHERE CLOSE_MONTH = @Month)
+        RAISERROR('이미 마감된 월입니다.', 16, 1) -- 2026/01/05:자동화 변경[RAISERROR], 변경전:RAISERROR 50004 '이미 마감된 월입니다.'
+    INSERT INTO CLOSING (CLOSE_MONTH) VALUES (@Month)

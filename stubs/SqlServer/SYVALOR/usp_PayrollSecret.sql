@@ -1,0 +1,6 @@
+CREATE PROCEDURE usp_PayrollSecret
+WITH ENCRYPTION
+AS
+    IF USER_NAME() <> 'dbo'
+        RAISERROR 50005 '권한이 없습니다.'
+    SELECT EMP_NO, PAY FROM PAYROLL
