@@ -741,6 +741,9 @@ namespace SqlConverter
             splitProcedure.Panel2Collapsed = true;
             splitTrigger.Panel2Collapsed = true;
             splitFunction.Panel2Collapsed = true;
+            splitProcedure.Panel1Collapsed = false;
+            splitTrigger.Panel1Collapsed = false;
+            splitFunction.Panel1Collapsed = false;
 
             checkedListBox1.Items.Clear();
             checkedListBox2.Items.Clear();
@@ -788,12 +791,14 @@ namespace SqlConverter
         /// <param name="e"></param>
         private void Change_Clicked(object sender, EventArgs e)
         {
-            // On a SplitContainer, collapsing Panel1 also un-collapses Panel2. The checklists are
-            // hidden and the "[변환]" result lists hidden by the constructor and by the filter
-            // become visible.
+            // The checklists are hidden and the "[변환]" result lists hidden by the constructor and
+            // by the filter become visible. Mono does not un-collapse the other panel by itself.
             splitProcedure.Panel1Collapsed = true;
             splitTrigger.Panel1Collapsed = true;
             splitFunction.Panel1Collapsed = true;
+            splitProcedure.Panel2Collapsed = false;
+            splitTrigger.Panel2Collapsed = false;
+            splitFunction.Panel2Collapsed = false;
 
 
             RemoveViewItem(_lbProcedure);
