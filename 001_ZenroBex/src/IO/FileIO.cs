@@ -8,7 +8,7 @@ namespace ZenroBex.IO
 	public class FileIO
 	{
 		// Log 파일을 남기기 위하여 경로를 C:/ERPU_SinkLog로 고정시킴
-		private static string LogPath = @"C:\ERPU_SinkLog";
+		private static string LogPath = @"C:/ERPU_SinkLog";
 
 		public static void Write(String msg)
 		{
