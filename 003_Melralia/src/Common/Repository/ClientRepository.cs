@@ -63,6 +63,7 @@ namespace Melralia.Common.Repository
         private static int splitterDistance;
         private static bool panel1Collapsed;
         private static string fontName;
+        private static float fontSize;
 
         /// <summary>
         /// Runs once, on first use of any member, so the file is read a single time per process.
@@ -1139,10 +1140,11 @@ namespace Melralia.Common.Repository
         {
             get
             {
-                return 9f;
+                return fontSize;
             }
             set
             {
+                fontSize = value;
             }
         }
 
