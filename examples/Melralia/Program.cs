@@ -26,7 +26,7 @@ namespace MelraliaExample
             if (gzip)
                 Console.WriteLine("{0}: {1} bytes inflated to {2}", args[0], bytes.Length, GZipHelper.GetDecompressGzipBytes(bytes).Length);
 
-            string fileName = Path.GetFileName(new Uri(args[1]).AbsolutePath);
+            string fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(new Uri(args[1]).AbsolutePath));
             WebDownloader.DownloadFile(args[1], fileName);
             Console.WriteLine("{0}: {1} bytes written to {2}, modified {3}", args[1], new FileInfo(fileName).Length, fileName, File.GetLastWriteTime(fileName));
 
