@@ -13,18 +13,16 @@ namespace Tests
     /// <summary>
     /// DataHelperManager through the tests' plug-in (Melralia.BravoVex.Erpu.ConnectLib.Test.dll).
     /// </summary>
-    public class ConnectLibTests : IDataObserver
+    public class ConnectLibTests
     {
         readonly List<string> _seen = new List<string>();
 
-        public void ConnectionStart()
+        class Observer : IDataObserver
         {
-            _seen.Add("start");
-        }
-
-        public void ConnectionEnd()
-        {
-            _seen.Add("end");
+            readonly List<string> _seen;
+            public Observer(List<string> seen) { _seen = seen; }
+            public void ConnectionStart() { _seen.Add("start"); }
+            public void ConnectionEnd() { _seen.Add("end"); }
         }
 
         public ConnectLibTests()
@@ -37,7 +35,7 @@ namespace Tests
             DataHelperContext context = new DataHelperContext();
             context.DatabaseCallType = "Test";
             context.StartupPath = startupPath;
-            DataHelperManager.Initialize(context, this);
+            DataHelperManager.Initialize(context, new Observer(_seen));
         }
 
         [Fact]

@@ -104,7 +104,7 @@ namespace Tests
             Assert.Contains("usp_PayrollSecret 프로시져의 텍스트가 없어 변환하지 않았습니다.", Log);
             Assert.Contains("결과(프로시져) - 검출 : 0003개", Log);
             Assert.Contains("결과(  함수  ) - 검출 : 0001개", Log);
-            Assert.False(Application.OpenForms.OfType<SqlConverter.MsgBox.MsgBox>().Any(f => f.Visible));
+            Assert.DoesNotContain(Application.OpenForms.OfType<SqlConverter.MsgBox.MsgBox>(), f => f.Visible);
         }
 
         [Fact]
