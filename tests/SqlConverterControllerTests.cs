@@ -64,8 +64,8 @@ namespace Tests
             Assert.Equal(new[] { "P", "P", "P", "P", "P", "TR", "TR", "FN", "FN" }, detected.Select(e => e.Type));
             Assert.All(detected.Where(e => e.Type == "P"), e => Assert.Equal(6, e.AllCount));
             FilterEventArgs converted = detected.Single(e => e.Name == "usp_CloseMonth");
-            Assert.Equal(Engine.REGEX_TYPE.OK, converted.RegexEnum);
-            Assert.Null(converted.Contents);
+            Assert.Equal(Engine.REGEX_TYPE.RaiserrorFixed, converted.RegexEnum);
+            Assert.StartsWith("CREATE PROCEDURE usp_CloseMonth", converted.Contents);
             FilterEventArgs trigger = detected.Single(e => e.Name == "trg_Orders_Insert");
             Assert.Equal(Engine.REGEX_TYPE.RaiserrorError, trigger.RegexEnum);
             Assert.Equal(1, trigger.ThisCount);
@@ -76,10 +76,12 @@ namespace Tests
         public void ChangeSkipsKnownStatementErrorAndCommitsTheRest()
         {
             string original = HelpText("usp_SaveOrder");
-            Change(new Dictionary<string, string> { { "usp_Dropped", "CREATE PROCEDURE usp_Dropped AS RAISERROR 50009 'x'" }, { "usp_SaveOrder", original } }, null);
+            Change(new Dictionary<string, string> { { "usp_Dropped", "CREATE PROCEDURE usp_Dropped AS RAISERROR 50009 'x'" }, { "usp_SaveOrder", original },
+                { "usp_GetOrder", "CREATE PROCEDURE [NEOE].[usp_GetOrder] AS RAISERROR 50009 'x'" } }, null);
 
             Assert.StartsWith("[자체 구문 오류]    발생 항목 : usp_Dropped", _changes[0].Contents);
-            Assert.Equal("usp_SaveOrder", _changes.Last().Name);
+            Assert.Equal(new[] { "usp_SaveOrder", "usp_GetOrder" }, _changes.Where(e => e.Success).Select(e => e.Name));
+            Assert.StartsWith("ALTER PROCEDURE  usp_GetOrder AS RAISERROR('x', 16, 1)", HelpText("usp_GetOrder"));
             string altered = HelpText("usp_SaveOrder");
             Assert.StartsWith("ALTER PROCEDURE [dbo].[usp_SaveOrder]", altered);
             Assert.Contains("RAISERROR('수량은 0보다 커야 합니다.', 16, 1) -- ", altered);

@@ -151,6 +151,9 @@ namespace Tests
             Assert.Contains("RAISERROR 50001", Control<RichTextBox>("_codeOriginal").Text);
             Assert.Contains("RAISERROR('수량은 0보다 커야 합니다.', 16, 1) -- " + DateTime.Today.ToString("yyyy'/'MM'/'dd") + ":자동화 변경[RAISERROR], 변경전:RAISERROR 50001", Control<RichTextBox>("_codeChange").Text);
 
+            Control<ToolStripMenuItem>("변환하기ToolStripMenuItem").PerformClick();
+            Assert.Equal(2, Log.Split('\n').Count(l => l.Contains("결과(프로시져) - 변환시도 : 0003개   변환 : 0003개")));
+
             Filter();
             Assert.Empty(Control<CheckedListBox>("checkedListBox1").Items);
             Assert.Empty(Control<CheckedListBox>("checkedListBox2").Items);

@@ -805,6 +805,16 @@ namespace SqlConverter
             RemoveViewItem(_lbTrigger);
             RemoveViewItem(_lbFunction);
 
+            // The results of an earlier conversion are dropped, so converting again without a new
+            // filter starts from the current checks.
+            _dicCheckedProcedureError.Clear();
+            _dicCheckedTriggerError.Clear();
+            _dicCheckedFunctionError.Clear();
+
+            _dicChangeProcedureError.Clear();
+            _dicChangeTriggerError.Clear();
+            _dicChangeFunctionError.Clear();
+
             // ModifyDictionary copies the checked names into the _dicChecked* dictionaries. Those
             // dictionaries are what ModifyError receives, so this call must run before it.
             ModifyDictionary();
@@ -836,8 +846,8 @@ namespace SqlConverter
             for (int i = 0; i < checkedListBox1.Items.Count; i++)
             {
                 // Only fully Checked items count. The ContainsKey guard skips any list entry that
-                // has no detected text. Dictionary.Add throws if a key is already present, and the
-                // _dicChecked* dictionaries are cleared only by RAISEFilter_Clicked.
+                // has no detected text. The _dicChecked* dictionaries are cleared before each
+                // conversion by Change_Clicked.
                 if (checkedListBox1.GetItemCheckState(i) == CheckState.Checked)
                 {
                     string key = checkedListBox1.Items[i].ToString();
@@ -963,8 +973,8 @@ namespace SqlConverter
                     _log.AddLogLine(e.Contents);
                 }
             }
-            // Both successful and failed events are recorded here. So the "변환" count is the number
-            // of reported items, not only the successful ones.
+            // Only converted objects carry a type, so the "변환" count is the number of objects
+            // actually converted; skipped and failed ones are only logged above.
             switch (e.Type)
             {
                 case "P":

@@ -63,8 +63,10 @@ namespace SqlConverter.CodeBox {
 
             switch (m.Msg) {
                 case 5:
-                    // A resize invalidates the old window graphics, so a new one is taken from the
-                    // handle.
+                    // A resize invalidates the old window graphics, so it is released and a new one
+                    // is taken from the handle.
+                    if (this.g != null)
+                        this.g.Dispose();
                     this.g = System.Drawing.Graphics.FromHwnd(this.Handle);
                     break;
                 case 0xf:
@@ -97,7 +99,7 @@ namespace SqlConverter.CodeBox {
                         int showLineCounter = lineheight == 0 ? 1 : this.ClientRectangle.Height / lineheight;
                         // Numbers start from the first visible line, so after scrolling to line 40
                         // the top number reads 41.
-                        for (int i = 0; i < showLineCounter && i < lineCount; i++)
+                        for (int i = 0; i < showLineCounter && firstIndex + i < lineCount; i++)
                             this.g.DrawString((firstIndex + i + 1).ToString(), this.Font, (Brush)this.textBrush, 0.0f, 5f + (float)((double)i * (double)lineheight));
                         break;
                     }
@@ -115,6 +117,15 @@ namespace SqlConverter.CodeBox {
             }
 
             base.Dispose(disposing);
+            // Released after the handle is gone, so no later paint can reach them.
+            if (disposing) {
+                if (g != null)
+                    g.Dispose();
+                textBrush.Dispose();
+                marginBrush.Dispose();
+                dotPen.Dispose();
+                solidPen.Dispose();
+            }
         }
 
         #region Visual Studio 자동 생성 코드

@@ -54,9 +54,7 @@ namespace SqlConverter.DataController
                         else if (Regex.IsMatch(script, "CREATE\\s+PROC", RegexOptions.IgnoreCase)) {
                             script = Regex.Replace(script, "CREATE\\s+PROC", "ALTER PROC", RegexOptions.IgnoreCase);
                         }
-                        // The name is prefixed with a space inside the brackets here, while
-                        // triggers and functions add the space outside.
-                        script = script.Replace(string.Format("[NEOE].[{0}]", " " + name), name);
+                        script = script.Replace(string.Format("[NEOE].[{0}]", name), " " + name);
                         script = engine.ModifyRaiserror(script);
                         cmd.CommandText = script;
                         cmd.CommandType = System.Data.CommandType.Text;
@@ -77,7 +75,11 @@ namespace SqlConverter.DataController
                             e.ToString().Contains("일치하지")||
                             e.ToString().Contains("열 이름")||
                             e.ToString().Contains("되었습니다"))
+                        {
                             OnChange(new ChangeEventArgs("[자체 구문 오류]    발생 항목 : " + _exceptionName, string.Empty, string.Empty, false, 0, 0));
+                            allCount++;
+                            continue;
+                        }
                         else
                         {
                             // Any error not in the known list above ends the whole run: the
@@ -88,8 +90,7 @@ namespace SqlConverter.DataController
                             return;
                         }
                     }
-                    // Success is reported even when a known error was skipped above, and only a
-                    // log line marks that case.
+                    // Reached only when the ALTER ran; a skipped object gets just the log line above.
                     OnChange(new ChangeEventArgs(engine.ModifyRaiserror(orgscript), name, "P", true, dicProcedure.Count, allCount));
                     allCount++;
                 }
@@ -128,8 +129,11 @@ namespace SqlConverter.DataController
                             e.ToString().Contains("근처의") ||
                             e.ToString().Contains("일치하지") ||
                             e.ToString().Contains("열 이름") ||
-                            e.ToString().Contains("되었습니다"))
+                            e.ToString().Contains("되었습니다")) {
                             OnChange(new ChangeEventArgs("[자체 구문 오류]    발생 항목 : " + _exceptionName + "\n", string.Empty, string.Empty, false, 0, 0));
+                            allCount++;
+                            continue;
+                        }
                         else {
                             OnChange(new ChangeEventArgs("[프로그램 오류]    발생 항목 : " + _exceptionName + e.ToString() + "\n\n", string.Empty, string.Empty, false, 0, 0));
                             tx.Rollback();
@@ -178,8 +182,11 @@ namespace SqlConverter.DataController
                             e.ToString().Contains("근처의") ||
                             e.ToString().Contains("일치하지") ||
                             e.ToString().Contains("열 이름") ||
-                            e.ToString().Contains("되었습니다"))
+                            e.ToString().Contains("되었습니다")) {
                             OnChange(new ChangeEventArgs("[자체 구문 오류]    발생 항목 : " + _exceptionName + "\n", string.Empty, string.Empty, false, 0, 0));
+                            allCount++;
+                            continue;
+                        }
                         else {
                             OnChange(new ChangeEventArgs("[프로그램 오류]    발생 항목 : " + _exceptionName + e.ToString() + "\n\n", string.Empty, string.Empty, false, 0, 0));
                             tx.Rollback();

@@ -43,20 +43,24 @@ namespace SqlConverter.DataController {
             // meaning; only the bracketed classes match whitespace.
             Regex r = new Regex(regexString, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
             MatchCollection mc = r.Matches(content);//모두 매칭하기
+            bool isFixed = false;
 
             foreach (Match m in mc) {
                 if (m.Success) {
                     //COMMENT의 경우 있을 수도 있고 없을 수도 있다.
                     if (!string.IsNullOrEmpty(m.Groups["COMMENT"].Value)
-                        || m.Groups["COMMENT"].Value.Contains("자동화 변경[RAISERROR]"))
+                        || m.Groups["COMMENT"].Value.Contains("자동화 변경[RAISERROR]")) {
+                        isFixed = true;
                         continue;
+                    }
                     // One unconverted statement is enough; the rest of the content is not scanned.
                     return REGEX_TYPE.RaiserrorError;
                 }
             }
 
-            // Empty content or content with no matches also yields OK.
-            return REGEX_TYPE.OK;
+            // Content whose matches were all converted yields RaiserrorFixed; empty content or
+            // content with no matches yields OK.
+            return isFixed ? REGEX_TYPE.RaiserrorFixed : REGEX_TYPE.OK;
         }
 
         /// <summary>

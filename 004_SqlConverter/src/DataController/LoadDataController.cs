@@ -159,9 +159,8 @@ namespace SqlConverter.DataController
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 DataRow row = dt.Rows[i];
-                // The total is sent as count+1, so the last item reports i+1 equal to count; for
-                // example 5 procedures report 5 of 6.
-                OnDetect(new LoadEventArgs(type, row["name"].ToString(), count+1, i + 1));
+                // The last item reports i+1 equal to count; for example 5 procedures end at 5 of 5.
+                OnDetect(new LoadEventArgs(type, row["name"].ToString(), count, i + 1));
             }
         }
 
