@@ -40,11 +40,12 @@ namespace Tests
         }
 
         [Fact]
-        public void SyncCallArrivesDeflated()
+        public void SyncCallArrivesDeflatedAndMarkedAndItsDeflatedReplyInflated()
         {
-            int inflated = Host.InflatedRequests;
+            int inflated = Host.InflatedRequests, marked = Host.MarkedRequests;
             Assert.Equal("c b a", Service.ReverseWords("a b c"));
             Assert.Equal(inflated + 1, Host.InflatedRequests);
+            Assert.Equal(marked + 1, Host.MarkedRequests);
         }
 
         [Fact]

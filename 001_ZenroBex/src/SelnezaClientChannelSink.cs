@@ -8,8 +8,8 @@ using ZenroBex.IO;
 namespace ZenroBex
 {
 	/// <summary>
-	/// Client stage that deflates request bodies. On the async path it also marks requests with
-	/// X-Compress and inflates replies that carry that header.
+	/// Client stage that deflates request bodies, marks requests with X-Compress and inflates
+	/// replies that carry that header.
 	/// </summary>
 	public class SelnezaClientChannelSink : BaseChannelSinkWithProperties, IMessageSink, IClientChannelSink
 	{
@@ -156,10 +156,16 @@ namespace ZenroBex
 			responseStream = null;
 			try
 			{
+				// Marks the request as carrying a deflated body, as the async path does.
+				requestHeaders["X-Compress"] = "yes";
 				// The compressed copy is read from the request's current position to its end.
 				requestStream = ZenroBexHelper.GetCompressedStreamCopy(requestStream);
 		 		
 				_nextSink.ProcessMessage(msg, requestHeaders, requestStream, out responseHeaders, out responseStream);
+
+				// A reply marked the same way comes back deflated, as on the async path.
+				if((String) responseHeaders["X-Compress"] == "yes")
+					responseStream = ZenroBexHelper.GetUncompressedStreamCopy(responseStream);
 
 				// Cannot Support seeking 에러
 				MemoryStream responseStrem = (MemoryStream)ZenroBexHelper.Stream2MemStream(responseStream);

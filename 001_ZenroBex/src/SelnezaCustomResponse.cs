@@ -105,12 +105,11 @@ namespace ZenroBex
 		}
 
 		/// <summary>
-		/// Returns the string form of the argument value itself; a null element throws
-		/// NullReferenceException.
+		/// Returns the name of the method's parameter at index; MethodBase must be set.
 		/// </summary>
 		public string GetArgName(int index)
 		{
-			return m_Args[index].ToString();
+			return m_MethodBase.GetParameters()[index].Name;
 		}
 
 		public System.Reflection.MethodBase MethodBase
@@ -225,11 +224,16 @@ namespace ZenroBex
 		}
 
 		/// <summary>
-		/// Same as GetArgName, but over OutArgs.
+		/// Same as GetArgName, but counts only the out and ref parameters.
 		/// </summary>
 		public string GetOutArgName(int index)
 		{
-			return m_OutArgs[index].ToString();
+			foreach (ParameterInfo param in m_MethodBase.GetParameters())
+			{
+				if (param.ParameterType.IsByRef && index-- == 0)
+					return param.Name;
+			}
+			return null;
 		}
 
 		#endregion

@@ -38,14 +38,14 @@ namespace ZenroBex
 		}
 
 		/// <summary>
-		/// Keys are compared by reference, so an equal but distinct key is left in place. Breaking
+		/// Keys are compared by value, so an equal but distinct key is removed too. Breaking
 		/// right after Remove stops enumerating a changed table.
 		/// </summary>
 		public void Remove(object p_key)
 		{
 			foreach(object key in m_prop.Keys)
 			{
-				if(p_key == key)
+				if(Equals(p_key, key))
 				{
 					m_prop.Remove(p_key);
 					break;

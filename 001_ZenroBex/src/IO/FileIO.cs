@@ -9,6 +9,8 @@ namespace ZenroBex.IO
 	{
 		// Log 파일을 남기기 위하여 경로를 C:/ERPU_SinkLog로 고정시킴
 		private static string LogPath = @"C:/ERPU_SinkLog";
+		// Writers in this process take turns, so two errors at once do not collide on the file.
+		private static object m_lock = new object();
 
 		public static void Write(String msg)
 		{
@@ -17,6 +19,7 @@ namespace ZenroBex.IO
 			// differently from its own timestamp.
 			WriteDate(ref day, ref nowTime);
 			StreamWriter sw = null;
+			System.Threading.Monitor.Enter(m_lock);
 			try
 			{	
 				//경로가 존재하지 않을 경우 기본경로 생성
@@ -42,6 +45,7 @@ namespace ZenroBex.IO
 				{
 					sw.Close();
 				}
+				System.Threading.Monitor.Exit(m_lock);
 			}		
 		}
 
