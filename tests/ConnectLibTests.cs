@@ -73,11 +73,9 @@ namespace Tests
         }
 
         [Fact]
-        public void CallsFailWhenPluginFileIsMissing()
+        public void InitializeFailsWhenPluginFileIsMissing()
         {
-            Initialize(Path.GetTempPath());
-            Assert.Throws<NullReferenceException>(() => DataHelperManager.GetDataTable("SELECT 1"));
-            Assert.Equal(new[] { "start", "end" }, _seen);
+            Assert.Throws<FileNotFoundException>(() => Initialize(Path.GetTempPath()));
         }
 
         class Listener : TraceListener

@@ -12,10 +12,9 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
             // Melralia.BravoVex.Erpu.ConnectLib.Ms.dll under StartupPath.
             string assemblyFile = Path.Combine(context.StartupPath, string.Format("Melralia.BravoVex.Erpu.ConnectLib.{0}.dll", context.DatabaseCallType));
 
-            // A missing file returns null without any error. The failure shows up only at the
-            // first data call.
+            // A missing file fails here, naming the file, rather than at the first data call.
             if (!File.Exists(assemblyFile))
-                return null;
+                throw new FileNotFoundException("Plug-in not found.", assemblyFile);
 
             // LoadFile binds by exact path. The same file loaded again by another path gets a
             // separate load context, and its types are not interchangeable.

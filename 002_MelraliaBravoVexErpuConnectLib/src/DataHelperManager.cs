@@ -12,8 +12,8 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
     public class DataHelperManager
     {
         /// <summary>
-        /// Stays null until Initialize runs, and also stays null when the factory finds no plug-in
-        /// file. In either case every call below fails with a null reference inside its try block.
+        /// Stays null until Initialize runs; until then every call below fails with a null
+        /// reference inside its try block. Initialize throws when the plug-in file is missing.
         /// </summary>
         private static DataHelperBase _dataHelper;
         

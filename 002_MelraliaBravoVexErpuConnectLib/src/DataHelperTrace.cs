@@ -206,6 +206,7 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                     {
                                         // A parameter is taken from the row's column of the same
                                         // name. Otherwise the default value for insert is used.
+                                        nameForTrace = null;
                                         if (dataTable.Columns[spInfo.SpParamsInsert[col]] != null)
                                             nameForTrace = dataTable.Rows[row][spInfo.SpParamsInsert[col]];
                                         else
@@ -215,9 +216,6 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                                 nameForTrace = value.DefaultValue;
                                         }
 
-                                        // nameForTrace is not reset between parameters. A
-                                        // parameter with neither a column nor a default therefore
-                                        // prints the previous parameter's value.
                                         Debug.WriteLine(string.Format("┃sp.SpParamsInsert[{0}] = {1}", col.ToString(), (nameForTrace == null ? string.Empty : nameForTrace.ToString())));
                                     }
                                 } // end inner for
@@ -255,6 +253,7 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                         Debug.WriteLine(string.Format("┃sp.SpParamsUpdate[{0}] = {1}", col.ToString(), spInfo.UserID));
                                     else
                                     {
+                                        nameForTrace = null;
                                         if (dataTable.Columns[spInfo.SpParamsUpdate[col]] != null)
                                             nameForTrace = dataTable.Rows[row][spInfo.SpParamsUpdate[col]];
                                         else
@@ -326,6 +325,7 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                         Debug.WriteLine(string.Format("┃sp.SpParamsDelete[{0}] = {1}", col.ToString(), spInfo.UserID));
                                     else
                                     {
+                                        nameForTrace = null;
                                         if (newTable.Columns[spInfo.SpParamsDelete[col]] != null)
                                             nameForTrace = newTable.Rows[row][spInfo.SpParamsDelete[col]];
                                         else
