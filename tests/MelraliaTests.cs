@@ -13,6 +13,7 @@ using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using ICSharpCode.SharpZipLib.Checksum;
 using Melralia.Common.Forms;
 using Melralia.Common.Repository;
 using Melralia.Common.Scheme;
@@ -91,6 +92,19 @@ namespace Tests
         }
 
         [Fact]
+        public void RepositoryOfBuiltInServerKeepsNoticesAndWritesNoPassword()
+        {
+            LoadRepository("<ConnectionConfig><ServerKey>ZALLEREL</ServerKey><DBPwd>pw</DBPwd></ConnectionConfig><NoticeInfo><READ>N1</READ></NoticeInfo>");
+            string password = ClientRepository.DBPwd, conString = ClientRepository.ConString;
+            Assert.Equal(new[] { "N1" }, ClientRepository.ReadCollection.Cast<string>());
+            string file = File.ReadAllText(Path.Combine(Application.StartupPath, "Repository", "Repository.Xml"));
+            Assert.DoesNotContain("<DBPwd>", file);
+            Assert.DoesNotContain("<ConString>", file);
+            Reload(typeof(ClientRepository), "LoadRepository");
+            Assert.Equal(new[] { password, conString }, new[] { ClientRepository.DBPwd, ClientRepository.ConString });
+        }
+
+        [Fact]
         public void RepositoryFallsBackFieldByField()
         {
             LoadRepository("<User><ID>kim</ID></User><ContainerInfo><Height>600</Height></ContainerInfo>");
@@ -151,6 +165,28 @@ namespace Tests
             return named;
         }
 
+        /// <summary>
+        /// FEXTRA set and an extra field of XLEN bytes, XLEN little-endian, after the ten header bytes.
+        /// </summary>
+        static byte[] WithExtra(byte[] gzip)
+        {
+            byte[] extra = gzip.Take(10).Concat(new byte[] { 6, 0, (byte)'A', (byte)'B', 2, 0, 1, 2 }).Concat(gzip.Skip(10)).ToArray();
+            extra[3] |= 4;
+            return extra;
+        }
+
+        /// <summary>
+        /// FHCRC set and the low 16 bits of the header's CRC-32, little-endian, after the header.
+        /// </summary>
+        static byte[] WithHeaderCrc(byte[] gzip)
+        {
+            byte[] header = gzip.Take(10).ToArray();
+            header[3] |= 2;
+            Crc32 crc = new Crc32();
+            crc.Update(header);
+            return header.Concat(new byte[] { (byte)crc.Value, (byte)(crc.Value >> 8) }).Concat(gzip.Skip(10)).ToArray();
+        }
+
         [Fact]
         public void GzipHeaderRules()
         {
@@ -158,6 +194,8 @@ namespace Tests
             byte[] gzip = Gzip(data);
             Assert.True(GZipHelper.IsGzipFile(gzip));
             Assert.True(GZipHelper.IsGzipFile(WithName(gzip, "numbers.txt")));
+            Assert.True(GZipHelper.IsGzipFile(WithExtra(gzip)));
+            Assert.True(GZipHelper.IsGzipFile(WithHeaderCrc(gzip)));
             Assert.False(GZipHelper.IsGzipFile(data));
             Assert.False(GZipHelper.IsGzipFile(gzip.Take(3).ToArray()));
             byte[] method = (byte[])gzip.Clone();
@@ -229,6 +267,32 @@ namespace Tests
             using (StreamReader reader = new StreamReader(new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogHelper.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 log = reader.ReadToEnd();
             Assert.Contains("WARN  MelraliaTests::LogHelperWritesCallerAndMessage => hello", log);
+
+            Thread first = new Thread(LogFirst), second = new Thread(Threads.LogSecond);
+            first.Start();
+            second.Start();
+            first.Join();
+            second.Join();
+            string[] lines;
+            using (StreamReader reader = new StreamReader(new FileStream(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LogHelper.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                lines = reader.ReadToEnd().Substring(log.Length).Split('\n');
+            Assert.Equal(500, lines.Count(l => l.Contains("MelraliaTests::LogFirst => first")));
+            Assert.Equal(500, lines.Count(l => l.Contains("Threads::LogSecond => second")));
+        }
+
+        static void LogFirst()
+        {
+            for (int i = 0; i < 500; i++)
+                LogHelper.Warn("first");
+        }
+
+        static class Threads
+        {
+            public static void LogSecond()
+            {
+                for (int i = 0; i < 500; i++)
+                    LogHelper.Warn("second");
+            }
         }
 
         [Fact]

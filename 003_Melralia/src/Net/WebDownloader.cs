@@ -18,17 +18,20 @@ namespace Melralia.Net
             {
                 string header = @"Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; Trident/4.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; InfoPath.2) chromeframe/5.0.336.0";
                 client.Headers.Add(HttpRequestHeader.UserAgent, header);
-                Stream stream = client.OpenRead(address);
                 byte[] buffer = new byte[0x1000];
                 List<byte> list = new List<byte>();
                 int count = 0;
-                while ((count = stream.Read(buffer, 0, buffer.Length)) != 0)
+                // The response is closed once read, or on a failure while reading.
+                using (Stream stream = client.OpenRead(address))
                 {
-                    // The buffer is reused on every read, so each chunk is copied out. A
-                    // 10000-byte body typically arrives as 4096, 4096 and 1808 bytes.
-                    byte[] array = new byte[count];
-                    Array.Copy(buffer, 0, array, 0, count);
-                    list.AddRange(array);
+                    while ((count = stream.Read(buffer, 0, buffer.Length)) != 0)
+                    {
+                        // The buffer is reused on every read, so each chunk is copied out. A
+                        // 10000-byte body typically arrives as 4096, 4096 and 1808 bytes.
+                        byte[] array = new byte[count];
+                        Array.Copy(buffer, 0, array, 0, count);
+                        list.AddRange(array);
+                    }
                 }
                 byte[] bytes = list.ToArray();
                 if (GZipHelper.IsGzipFile(bytes))

@@ -22,5 +22,32 @@ namespace Melralia.Properties {
                 this["UseLocalRdf"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("203.0.113.14")]
+        public string DBAddress {
+            get {
+                return ((string)(this["DBAddress"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("<DB_PASSWORD>")]
+        public string DBPwd {
+            get {
+                return ((string)(this["DBPwd"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("SERVER=203.0.113.14,5002;DATABASE=NEOE;UID=NEOE;PWD=<DB_PASSWORD>;")]
+        public string ConString {
+            get {
+                return ((string)(this["ConString"]));
+            }
+        }
     }
 }

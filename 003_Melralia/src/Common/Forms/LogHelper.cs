@@ -19,10 +19,11 @@ namespace Melralia.Common.Forms
     /// </remarks>
     public class LogHelper
     {
-        static Dictionary<string, ILog> mLoggers;
-        static ILog mLogger;
-        static string mCallerTypeName;
-        static string mCallerMethodName;
+        // Each thread keeps its own caller and logger, so concurrent calls do not mix them up.
+        [ThreadStatic] static Dictionary<string, ILog> mLoggers;
+        [ThreadStatic] static ILog mLogger;
+        [ThreadStatic] static string mCallerTypeName;
+        [ThreadStatic] static string mCallerMethodName;
         static readonly bool mFileNotFound;
 
         /// <summary>

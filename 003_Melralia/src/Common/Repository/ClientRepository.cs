@@ -344,6 +344,17 @@ namespace Melralia.Common.Repository
                 SplitterDistance = 181;
                 Panel1Collapsed = false;
             }
+            // ReadCollection is created only when at least one notice row exists. Otherwise it
+            // stays null, so callers must allow for null. It is read before the connection
+            // settings, whose built-in server keys save the file at once.
+            if (_repository.NoticeInfo.Rows.Count > 0)
+            {
+                ReadCollection = new StringCollection();
+                foreach (RepositorySchema.NoticeInfoRow row5 in _repository.NoticeInfo.Rows)
+                {
+                    ReadCollection.Add(row5.READ);
+                }
+            }
             if (_repository.ConnectionConfig.Rows.Count != 0)
             {
                 // ServerKey is read before DBAddress, DBPwd and ConString because their handling
@@ -427,7 +438,7 @@ namespace Melralia.Common.Repository
                         case "ZALLEREL_":
                         case "ZALLEREL51":
                         case "ZALLEREL52":
-                            DBAddress = "203.0.113.14";
+                            DBAddress = Properties.Settings.Default.DBAddress;
                             break;
                         default:
                             DBAddress = string.Empty;
@@ -442,7 +453,7 @@ namespace Melralia.Common.Repository
                         case "ZALLEREL_":
                         case "ZALLEREL51":
                         case "ZALLEREL52":
-                            DBPwd = "<DB_PASSWORD>";
+                            DBPwd = Properties.Settings.Default.DBPwd;
                             break;
                         default:
                             DBPwd = row.DBPwd;
@@ -451,7 +462,7 @@ namespace Melralia.Common.Repository
                 }
                 catch
                 {
-                    DBPwd = "<DB_PASSWORD>";
+                    DBPwd = Properties.Settings.Default.DBPwd;
                 }
                 try
                 {
@@ -477,7 +488,7 @@ namespace Melralia.Common.Repository
                         case "ZALLEREL_":
                         case "ZALLEREL51":
                         case "ZALLEREL52":
-                            ConString = "SERVER=203.0.113.14,5002;DATABASE=NEOE;UID=NEOE;PWD=<DB_PASSWORD>;";
+                            ConString = Properties.Settings.Default.ConString;
                             break;
                         default:
                             ConString = row.ConString;
@@ -532,23 +543,13 @@ namespace Melralia.Common.Repository
                 IFRSWSAddress = string.Empty;
                 DatabaseCallType = Melralia.Common.Forms.DatabaseCallType.Remoting.ToString();
                 DBPort = string.Empty;
-                DBPwd = "<DB_PASSWORD>";
+                DBPwd = Properties.Settings.Default.DBPwd;
                 WSPort = string.Empty;
                 DBType = 0;
                 ConString = string.Empty;
                 IsPageRealDown = true;
                 UseLocalRdf = false;
                 IsDirectCall = false;
-            }
-            // ReadCollection is created only when at least one notice row exists. Otherwise it
-            // stays null, so callers must allow for null.
-            if (_repository.NoticeInfo.Rows.Count > 0)
-            {
-                ReadCollection = new StringCollection();
-                foreach (RepositorySchema.NoticeInfoRow row5 in _repository.NoticeInfo.Rows)
-                {
-                    ReadCollection.Add(row5.READ);
-                }
             }
         }
 
@@ -599,10 +600,14 @@ namespace Melralia.Common.Repository
             row2.DatabaseCallType = DatabaseCallType;
             row2.DBAddress = DBAddress;
             row2.DBPort = DBPort;
-            row2.DBPwd = DBPwd;
+            // The built-in password and connection string come from the settings on every load,
+            // so they are not written to the file.
+            if (DBPwd != Properties.Settings.Default.DBPwd)
+                row2.DBPwd = DBPwd;
             row2.WSPort = WSPort;
             row2.DBType = DBType;
-            row2.ConString = ConString;
+            if (ConString != Properties.Settings.Default.ConString)
+                row2.ConString = ConString;
             row2.IsPageRealDown = IsPageRealDown;
             row2.UseLocalRdf = UseLocalRdf;
             row2.IsDirectCall = IsDirectCall;

@@ -155,22 +155,7 @@ namespace Melralia.IO.Compression
 
                 if ((flags & 4) != 0)
                 {
-                    // Skip the 2 byte length stored in big yendian order
-
-                    for (int i = 0; i < 2; i++)
-                    {
-                        int inputByte = inputBuffer.ReadByte();
-                        if (inputByte < 0)
-                        {
-                            return false;
-                        }
-                        crc.Update(inputByte);
-                    }
-
-                    if (inputBuffer.ReadByte() < 0 || inputBuffer.ReadByte() < 0)
-                    {
-                        return false;
-                    }
+                    // Skip the 2 byte length stored in little endian order, then the field itself
 
                     int b1 = inputBuffer.ReadByte();
                     int b2 = inputBuffer.ReadByte();
@@ -183,7 +168,7 @@ namespace Melralia.IO.Compression
                     crc.Update(b1);
                     crc.Update(b2);
 
-                    int extraLen = (b1 << 8 | b2);
+                    int extraLen = (b2 << 8 | b1);
                     for (int i = 0; i < extraLen; i++)
                     {
                         int inputByte = inputBuffer.ReadByte();
@@ -246,7 +231,8 @@ namespace Melralia.IO.Compression
                         return false;
                     }
 
-                    crcval = (crcval << 8) | tempByte;
+                    // The CRC16 is stored little endian, low byte first.
+                    crcval = crcval | (tempByte << 8);
 
                     // Only the low 16 bits of the CRC over all preceding header bytes are
                     // compared.
