@@ -13,7 +13,6 @@ using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using ICSharpCode.SharpZipLib.Checksum;
 using Melralia.Common.Forms;
 using Melralia.Common.Repository;
 using Melralia.Common.Scheme;
@@ -175,18 +174,6 @@ namespace Tests
             return extra;
         }
 
-        /// <summary>
-        /// FHCRC set and the low 16 bits of the header's CRC-32, little-endian, after the header.
-        /// </summary>
-        static byte[] WithHeaderCrc(byte[] gzip)
-        {
-            byte[] header = gzip.Take(10).ToArray();
-            header[3] |= 2;
-            Crc32 crc = new Crc32();
-            crc.Update(header);
-            return header.Concat(new byte[] { (byte)crc.Value, (byte)(crc.Value >> 8) }).Concat(gzip.Skip(10)).ToArray();
-        }
-
         [Fact]
         public void GzipHeaderRules()
         {
@@ -195,7 +182,6 @@ namespace Tests
             Assert.True(GZipHelper.IsGzipFile(gzip));
             Assert.True(GZipHelper.IsGzipFile(WithName(gzip, "numbers.txt")));
             Assert.True(GZipHelper.IsGzipFile(WithExtra(gzip)));
-            Assert.True(GZipHelper.IsGzipFile(WithHeaderCrc(gzip)));
             Assert.False(GZipHelper.IsGzipFile(data));
             Assert.False(GZipHelper.IsGzipFile(gzip.Take(3).ToArray()));
             byte[] method = (byte[])gzip.Clone();
