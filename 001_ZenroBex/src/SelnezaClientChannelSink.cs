@@ -168,9 +168,8 @@ namespace ZenroBex
 					responseStream = ZenroBexHelper.GetUncompressedStreamCopy(responseStream);
 
 				// Cannot Support seeking 에러
-				MemoryStream responseStrem = (MemoryStream)ZenroBexHelper.Stream2MemStream(responseStream);
 				// The reply handed back is the whole response buffered in memory, rewound to 0.
-				responseStream = (Stream)responseStrem;
+				responseStream = ZenroBexHelper.Stream2MemStream(responseStream);
 			}
 			catch (Exception ex)
 			{	

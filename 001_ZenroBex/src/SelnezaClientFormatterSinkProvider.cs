@@ -5,9 +5,6 @@ using ZenroBex.IO;
 
 namespace ZenroBex
 {
-	/// <summary>
-	/// Plain English comments per line follow.
-	/// </summary>
 	public class SelnezaClientFormatterSinkProvider : IClientFormatterSinkProvider
 	{
 		private IClientChannelSinkProvider m_next = null;

@@ -120,8 +120,7 @@ namespace ZenroBex
 		{
 			try
 			{
-				IMessage retMsg = NextSink.SyncProcessMessage(msg);
-				return retMsg;
+				return NextSink.SyncProcessMessage(msg);
 			}
 			catch (Exception ex)
 			{

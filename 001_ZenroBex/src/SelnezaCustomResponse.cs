@@ -26,7 +26,7 @@ namespace ZenroBex
 		private MethodBase m_MethodBase;
 		private IDictionary m_prop;
 
-		#region ISerCustomResponse Members
+		#region IMethodMessage Members
 
 		public System.Collections.IDictionary Properties
 		{

@@ -8,8 +8,8 @@ using ZenroBex.IO;
 namespace ZenroBex
 {
 	/// <summary>
-	/// Server sink that forwards every call and reply to the next sink unchanged; it reads the
-	/// compression header but never alters the stream.
+	/// Server sink that forwards every call and reply to the next sink unchanged; it never alters
+	/// the stream.
 	/// </summary>
 	public class SelnezaServerChannelSink : BaseChannelSinkWithProperties, IServerChannelSink
 	{
@@ -46,10 +46,6 @@ namespace ZenroBex
 			
 			try
 			{
-				// Cast of the state pushed in ProcessMessage; it holds a bool there, so this cast
-				// cannot fail for replies from this sink.
-				bool bZipReques = (bool)state;
-
 				// Passes the reply up the stack unchanged.
 				sinkStack.AsyncProcessResponse(msg, headers, stream);
 			}
@@ -84,14 +80,11 @@ namespace ZenroBex
 			ServerProcessing srvProc = ServerProcessing.OneWay;
 			try
 			{
-				bool bZipReques = false;
-                // Indexer lookup returns null when the header is absent; the value is not used
-                // further.
-                string sCompressRequest = (string)requestHeaders["X-Compress"];
+				bool bZipRequest = false;
 
 				// Push is needed so AsyncProcessResponse is called for asynchronous replies,
 				// receiving this flag as state.
-				sinkStack.Push(this, bZipReques);
+				sinkStack.Push(this, bZipRequest);
 
 				// Do Next Sink
 				srvProc = _nextSink.ProcessMessage(sinkStack, 

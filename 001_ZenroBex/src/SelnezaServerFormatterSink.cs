@@ -50,7 +50,7 @@ namespace ZenroBex
 			try
 			{
 				// Pushed before the call so the stack can route the reply back through this sink.
-				sinkStack.Push((IServerChannelSink)this, null);
+				sinkStack.Push(this, null);
 				
 				retVal = m_nextSink.ProcessMessage(
 					sinkStack, reqMsg, reqHdrs,
