@@ -48,8 +48,7 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
 
             // Throws NullReferenceException when no type in the assembly implements
             // IDataHelperFactory.
-            DataHelperBase dataHelper = dataHelperFactory.CreateInstance(context);
-            return dataHelper;
+            return dataHelperFactory.CreateInstance(context);
         }
 
         private bool InterfaceFilter(Type typeObj, Object criteriaObj)

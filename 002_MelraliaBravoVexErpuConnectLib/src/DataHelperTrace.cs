@@ -173,7 +173,7 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
         {
             DataTable dataTable = (DataTable)spInfo.DataValue;
 
-            object nameForTrace = null;
+            object valueForTrace = null;
 
             if (!string.IsNullOrEmpty(spInfo.SpNameInsert))
             {
@@ -206,17 +206,17 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                     {
                                         // A parameter is taken from the row's column of the same
                                         // name. Otherwise the default value for insert is used.
-                                        nameForTrace = null;
+                                        valueForTrace = null;
                                         if (dataTable.Columns[spInfo.SpParamsInsert[col]] != null)
-                                            nameForTrace = dataTable.Rows[row][spInfo.SpParamsInsert[col]];
+                                            valueForTrace = dataTable.Rows[row][spInfo.SpParamsInsert[col]];
                                         else
                                         {
                                             SingleValue value = spInfo.SpParamsValues[ActionState.Insert, spInfo.SpParamsInsert[col]];
                                             if (value != null)
-                                                nameForTrace = value.DefaultValue;
+                                                valueForTrace = value.DefaultValue;
                                         }
 
-                                        Debug.WriteLine(string.Format("┃sp.SpParamsInsert[{0}] = {1}", col.ToString(), (nameForTrace == null ? string.Empty : nameForTrace.ToString())));
+                                        Debug.WriteLine(string.Format("┃sp.SpParamsInsert[{0}] = {1}", col.ToString(), (valueForTrace == null ? string.Empty : valueForTrace.ToString())));
                                     }
                                 } // end inner for
 
@@ -253,17 +253,17 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                         Debug.WriteLine(string.Format("┃sp.SpParamsUpdate[{0}] = {1}", col.ToString(), spInfo.UserID));
                                     else
                                     {
-                                        nameForTrace = null;
+                                        valueForTrace = null;
                                         if (dataTable.Columns[spInfo.SpParamsUpdate[col]] != null)
-                                            nameForTrace = dataTable.Rows[row][spInfo.SpParamsUpdate[col]];
+                                            valueForTrace = dataTable.Rows[row][spInfo.SpParamsUpdate[col]];
                                         else
                                         {
                                             SingleValue value = spInfo.SpParamsValues[ActionState.Update, spInfo.SpParamsUpdate[col]];
                                             if (value != null)
-                                                nameForTrace = value.DefaultValue;
+                                                valueForTrace = value.DefaultValue;
                                         }
 
-                                        Debug.WriteLine(string.Format("┃sp.SpParamsUpdate[{0}] = {1}", col.ToString(), (nameForTrace == null ? string.Empty : nameForTrace.ToString())));
+                                        Debug.WriteLine(string.Format("┃sp.SpParamsUpdate[{0}] = {1}", col.ToString(), (valueForTrace == null ? string.Empty : valueForTrace.ToString())));
                                     }
                                 }
                                 Debug.WriteLine(string.Empty);
@@ -325,17 +325,17 @@ namespace Melralia.BravoVex.Erpu.ConnectLib
                                         Debug.WriteLine(string.Format("┃sp.SpParamsDelete[{0}] = {1}", col.ToString(), spInfo.UserID));
                                     else
                                     {
-                                        nameForTrace = null;
+                                        valueForTrace = null;
                                         if (newTable.Columns[spInfo.SpParamsDelete[col]] != null)
-                                            nameForTrace = newTable.Rows[row][spInfo.SpParamsDelete[col]];
+                                            valueForTrace = newTable.Rows[row][spInfo.SpParamsDelete[col]];
                                         else
                                         {
                                             SingleValue value = spInfo.SpParamsValues[ActionState.Delete, spInfo.SpParamsDelete[col]];
                                             if (value != null)
-                                                nameForTrace = value.DefaultValue;
+                                                valueForTrace = value.DefaultValue;
                                         }
 
-                                        Debug.WriteLine(string.Format("┃sp.SpParamsDelete[{0}] = {1}", col.ToString(), (nameForTrace == null ? string.Empty : nameForTrace.ToString())));
+                                        Debug.WriteLine(string.Format("┃sp.SpParamsDelete[{0}] = {1}", col.ToString(), (valueForTrace == null ? string.Empty : valueForTrace.ToString())));
                                     }
                                 }
                                 Debug.WriteLine(string.Empty);
