@@ -16,8 +16,8 @@ namespace Melralia.Net
         {
             using (WebClient client = new WebClient())
             {
-                string header = @"Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; Trident/4.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; InfoPath.2) chromeframe/5.0.336.0";
-                client.Headers.Add(HttpRequestHeader.UserAgent, header);
+                string userAgent = @"Mozilla/4.0 (compatible; MSIE 8.0; Windows NT 6.1; Trident/4.0; SLCC2; .NET CLR 2.0.50727; .NET CLR 3.5.30729; .NET CLR 3.0.30729; Media Center PC 6.0; InfoPath.2) chromeframe/5.0.336.0";
+                client.Headers.Add(HttpRequestHeader.UserAgent, userAgent);
                 byte[] buffer = new byte[0x1000];
                 List<byte> list = new List<byte>();
                 int count = 0;
@@ -28,35 +28,35 @@ namespace Melralia.Net
                     {
                         // The buffer is reused on every read, so each chunk is copied out. A
                         // 10000-byte body typically arrives as 4096, 4096 and 1808 bytes.
-                        byte[] array = new byte[count];
-                        Array.Copy(buffer, 0, array, 0, count);
-                        list.AddRange(array);
+                        byte[] chunk = new byte[count];
+                        Array.Copy(buffer, 0, chunk, 0, count);
+                        list.AddRange(chunk);
                     }
                 }
                 byte[] bytes = list.ToArray();
                 if (GZipHelper.IsGzipFile(bytes))
                 {
-                    using (FileStream stream2 = new FileStream(fileName, FileMode.Create))
+                    using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
                     {
-                        byte[] buffer3 = GZipHelper.GetDecompressGzipBytes(bytes);
-                        stream2.Write(buffer3, 0, buffer3.Length);
+                        byte[] decompressed = GZipHelper.GetDecompressGzipBytes(bytes);
+                        fileStream.Write(decompressed, 0, decompressed.Length);
                         return;
                     }
                 }
-                using (FileStream stream3 = new FileStream(fileName, FileMode.Create))
+                using (FileStream fileStream = new FileStream(fileName, FileMode.Create))
                 {
-                    stream3.Write(bytes, 0, bytes.Length);
+                    fileStream.Write(bytes, 0, bytes.Length);
                 }
                 try
                 {
                     WebHeaderCollection responseHeaders = client.ResponseHeaders;
-                    string s = responseHeaders["Last-Modified"];
-                    if (s != null)
+                    string lastModified = responseHeaders["Last-Modified"];
+                    if (lastModified != null)
                     {
                         DateTime lastWriteTime = new DateTime();
                         // TryParse converts the GMT time to local time, which SetLastWriteTime
                         // expects.
-                        if (DateTime.TryParse(s, out lastWriteTime))
+                        if (DateTime.TryParse(lastModified, out lastWriteTime))
                         {
                             File.SetLastWriteTime(fileName, lastWriteTime);
                         }

@@ -18,8 +18,7 @@ namespace Melralia.Common.Forms
         /// </summary>
         public virtual UserValidateErrorType Validate(string company, string group, string user)
         {
-            UserValidateErrorType err = new UserValidateErrorType(string.Empty, true);
-            return err;
+            return new UserValidateErrorType(string.Empty, true);
         }
 
         /// <summary>
@@ -30,8 +29,7 @@ namespace Melralia.Common.Forms
             if (Global.MainFrame == null)
                 return null;
 
-            DataTable data = Global.MainFrame.FillDataTable(query);
-            return data;
+            return Global.MainFrame.FillDataTable(query);
         }
 
         protected ResultData ExcuteSp(string spname, object[] parameters)
@@ -40,8 +38,7 @@ namespace Melralia.Common.Forms
                 return null;
 
             // The "as" cast gives null instead of throwing when the result is not ResultData.
-            ResultData rt = Global.MainFrame.ExecSp(spname, parameters) as ResultData;
-            return rt;
+            return Global.MainFrame.ExecSp(spname, parameters) as ResultData;
         }
     }
 

@@ -350,9 +350,9 @@ namespace Melralia.Common.Repository
             if (_repository.NoticeInfo.Rows.Count > 0)
             {
                 ReadCollection = new StringCollection();
-                foreach (RepositorySchema.NoticeInfoRow row5 in _repository.NoticeInfo.Rows)
+                foreach (RepositorySchema.NoticeInfoRow noticeRow in _repository.NoticeInfo.Rows)
                 {
-                    ReadCollection.Add(row5.READ);
+                    ReadCollection.Add(noticeRow.READ);
                 }
             }
             if (_repository.ConnectionConfig.Rows.Count != 0)
@@ -590,28 +590,28 @@ namespace Melralia.Common.Repository
             // Written with the current culture, matching the parse in LoadRepository.
             row.FontSize = FontSize.ToString();
             _repository.ContainerInfo.AddContainerInfoRow(row);
-            RepositorySchema.ConnectionConfigRow row2 = _repository.ConnectionConfig.NewConnectionConfigRow();
-            row2.BusinessServer = BusinessServer;
-            row2.AssemblyServer = AssemblyServer;
-            row2.ServerKey = ServerKey;
-            row2.WebHostServer = WebHostServer;
-            row2.C3Server = C3Server;
-            row2.IFRSWSAddress = IFRSWSAddress;
-            row2.DatabaseCallType = DatabaseCallType;
-            row2.DBAddress = DBAddress;
-            row2.DBPort = DBPort;
+            RepositorySchema.ConnectionConfigRow connectionRow = _repository.ConnectionConfig.NewConnectionConfigRow();
+            connectionRow.BusinessServer = BusinessServer;
+            connectionRow.AssemblyServer = AssemblyServer;
+            connectionRow.ServerKey = ServerKey;
+            connectionRow.WebHostServer = WebHostServer;
+            connectionRow.C3Server = C3Server;
+            connectionRow.IFRSWSAddress = IFRSWSAddress;
+            connectionRow.DatabaseCallType = DatabaseCallType;
+            connectionRow.DBAddress = DBAddress;
+            connectionRow.DBPort = DBPort;
             // The built-in password and connection string come from the settings on every load,
             // so they are not written to the file.
             if (DBPwd != Properties.Settings.Default.DBPwd)
-                row2.DBPwd = DBPwd;
-            row2.WSPort = WSPort;
-            row2.DBType = DBType;
+                connectionRow.DBPwd = DBPwd;
+            connectionRow.WSPort = WSPort;
+            connectionRow.DBType = DBType;
             if (ConString != Properties.Settings.Default.ConString)
-                row2.ConString = ConString;
-            row2.IsPageRealDown = IsPageRealDown;
-            row2.UseLocalRdf = UseLocalRdf;
-            row2.IsDirectCall = IsDirectCall;
-            _repository.ConnectionConfig.AddConnectionConfigRow(row2);
+                connectionRow.ConString = ConString;
+            connectionRow.IsPageRealDown = IsPageRealDown;
+            connectionRow.UseLocalRdf = UseLocalRdf;
+            connectionRow.IsDirectCall = IsDirectCall;
+            _repository.ConnectionConfig.AddConnectionConfigRow(connectionRow);
             // A null ReadCollection saves no notice rows, and the next load leaves it null again.
             // Duplicate entries are written as they stand.
             if (ReadCollection != null)
@@ -1208,9 +1208,9 @@ namespace Melralia.Common.Repository
                     if (font.FontFamily.Equals(fontFamily) && font.Size.Equals(size) && font.Style.Equals(fontStyle))
                         return font;
                 }
-                System.Drawing.Font font2 = new System.Drawing.Font(fontFamily, size, fontStyle);
-                _fontList.Add(font2);
-                return font2;
+                System.Drawing.Font newFont = new System.Drawing.Font(fontFamily, size, fontStyle);
+                _fontList.Add(newFont);
+                return newFont;
             }
             return _font;
         }
@@ -1228,9 +1228,9 @@ namespace Melralia.Common.Repository
                     if (font.FontFamily.Name.Equals(fontName) && font.Size.Equals(size) && font.Style.Equals(fontStyle))
                         return font;
                 }
-                System.Drawing.Font font2 = new System.Drawing.Font(fontName, size, fontStyle);
-                _fontList.Add(font2);
-                return font2;
+                System.Drawing.Font newFont = new System.Drawing.Font(fontName, size, fontStyle);
+                _fontList.Add(newFont);
+                return newFont;
             }
             return _font;
         }

@@ -10,11 +10,11 @@ namespace Melralia.Common.Scheme
     public class CustomScheme
     {
         #region Property
-        private static Configuration c;
+        private static Configuration configuration;
         public static Configuration Configuration
         {
-            get { return c; }
-            set { c = value; }
+            get { return configuration; }
+            set { configuration = value; }
         }
         #endregion
 
@@ -36,9 +36,9 @@ namespace Melralia.Common.Scheme
             try
             {
                 string appName = string.Empty;
-                Assembly ass = Assembly.GetEntryAssembly();
-                if (ass != null)
-                    appName = ass.ManifestModule.Name;
+                Assembly entryAssembly = Assembly.GetEntryAssembly();
+                if (entryAssembly != null)
+                    appName = entryAssembly.ManifestModule.Name;
 
                 // Example: entry module App.exe gives "<startup folder>\App.exe.custom.scheme".
                 // With no entry assembly the name part is empty.
@@ -95,27 +95,27 @@ namespace Melralia.Common.Scheme
 
     public class Configuration
     {
-        private bool d;
-        private string f;
-        private bool g;
+        private bool enableUserFont;
+        private string fontName;
+        private bool applyFontToPage;
 
         #region 속성
         public bool EnableUserFont
         {
-            get { return d; }
-            set { d = value; }
+            get { return enableUserFont; }
+            set { enableUserFont = value; }
         }
 
         public string FontName
         {
-            get { return f; }
-            set { f = value; }
+            get { return fontName; }
+            set { fontName = value; }
         }
 
         public bool ApplyFontToPage
         {
-            get { return g; }
-            set { g = value; }
+            get { return applyFontToPage; }
+            set { applyFontToPage = value; }
         }
         #endregion
 

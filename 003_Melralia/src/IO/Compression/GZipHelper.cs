@@ -153,7 +153,7 @@ namespace Melralia.IO.Compression
                     crc.Update(inputByte);
                 }
 
-                if ((flags & 4) != 0)
+                if ((flags & GZipConstants.FEXTRA) != 0)
                 {
                     // Skip the 2 byte length stored in little endian order, then the field itself
 
@@ -182,7 +182,7 @@ namespace Melralia.IO.Compression
 
                 // Skip over stored file name
                 int readByte;
-                if ((flags & 8) != 0)
+                if ((flags & GZipConstants.FNAME) != 0)
                 {
                     // Stops at the zero terminator or at end of data, where -1 means the name
                     // never ended. The terminator itself is added to the CRC.
@@ -200,7 +200,7 @@ namespace Melralia.IO.Compression
                 }
 
                 // Skip over comment
-                if ((flags & 16) != 0)
+                if ((flags & GZipConstants.FCOMMENT) != 0)
                 {
                     while ((readByte = inputBuffer.ReadByte()) > 0)
                     {
@@ -216,7 +216,7 @@ namespace Melralia.IO.Compression
                 }
 
                 // Header CRC check
-                if ((flags & 2) != 0)
+                if ((flags & GZipConstants.FHCRC) != 0)
                 {
                     int crcval = inputBuffer.ReadByte();
 
