@@ -852,7 +852,7 @@ namespace SqlConverter
                 {
                     string key = checkedListBox1.Items[i].ToString();
                     if (_dicProcedureError.ContainsKey(key))
-                        _dicCheckedProcedureError.Add(key, _dicProcedureError[key].ToString());
+                        _dicCheckedProcedureError.Add(key, _dicProcedureError[key]);
                 }
             }
 
@@ -863,7 +863,7 @@ namespace SqlConverter
                 {
                     string key = checkedListBox2.Items[i].ToString();
                     if (_dicTriggerError.ContainsKey(key))
-                        _dicCheckedTriggerError.Add(key, _dicTriggerError[key].ToString());
+                        _dicCheckedTriggerError.Add(key, _dicTriggerError[key]);
                 }
             }
 
@@ -874,7 +874,7 @@ namespace SqlConverter
                 {
                     string key = checkedListBox3.Items[i].ToString();
                     if (_dicFunctionError.ContainsKey(key))
-                        _dicCheckedFunctionError.Add(key, _dicFunctionError[key].ToString());
+                        _dicCheckedFunctionError.Add(key, _dicFunctionError[key]);
                 }
             }
         }
@@ -888,7 +888,7 @@ namespace SqlConverter
             // This is raised for an object whose text came back empty. The message names the
             // object and says it was not converted. The wording says procedure regardless of the
             // object's type.
-            _log.AddLogLine(string.Format(" {0} 프로시져의 텍스트가 없어 변환하지 않았습니다. ", e.Name.ToString()));
+            _log.AddLogLine(string.Format(" {0} 프로시져의 텍스트가 없어 변환하지 않았습니다. ", e.Name));
         }
 
         /// <summary>

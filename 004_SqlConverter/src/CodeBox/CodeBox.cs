@@ -47,9 +47,9 @@ namespace SqlConverter.CodeBox {
             solidPen = new Pen(new SolidBrush(Color.Indigo));
             dotPen.DashStyle = DashStyle.Dot;
             solidPen.DashStyle = DashStyle.Solid;
-            // Sets the left margin to 35 pixels through the numeric form of the margin message, so
-            // text starts past the 30-pixel number gutter and the lines drawn at 30 and 32.
-            SendMessage(base.Handle, 211, 1, 35);
+            // Sets the left margin to 35 pixels, so text starts past the 30-pixel number gutter and
+            // the lines drawn at 30 and 32.
+            SendMessage(base.Handle, EM_SETMARGINS, EC_LEFTMARGIN, 35);
         }
 
         /// <summary>
@@ -62,14 +62,14 @@ namespace SqlConverter.CodeBox {
             base.WndProc(ref m);
 
             switch (m.Msg) {
-                case 5:
+                case WM_SIZE:
                     // A resize invalidates the old window graphics, so it is released and a new one
                     // is taken from the handle.
                     if (this.g != null)
                         this.g.Dispose();
                     this.g = System.Drawing.Graphics.FromHwnd(this.Handle);
                     break;
-                case 0xf:
+                case WM_PAINT:
                     if (this.g == null)
                         this.g = System.Drawing.Graphics.FromHwnd(this.Handle);
                     // Gutter width 30 matches the divider lines below and stays inside the
@@ -77,30 +77,28 @@ namespace SqlConverter.CodeBox {
                     this.g.FillRectangle(this.marginBrush, 0, 0, 30, this.Height);
                     this.g.DrawLine(this.dotPen, 30, 0, 30, this.Height);
                     this.g.DrawLine(this.solidPen, 32, 0, 32, this.Height);
-                    int firstIndex = CodeBox.SendMessage(this.Handle, 0xce, 0, 0);
-                    int lineCount = CodeBox.SendMessage(this.Handle, 0xba, 0, 0);
+                    int firstIndex = CodeBox.SendMessage(this.Handle, EM_GETFIRSTVISIBLELINE, 0, 0);
+                    int lineCount = CodeBox.SendMessage(this.Handle, EM_GETLINECOUNT, 0, 0);
                     if (lineCount > 0) {
                         // With a character index of 0 this returns the length of the first line,
                         // so the next position lands on the second line.
-                        int lineLength = CodeBox.SendMessage(this.Handle, 0xc1, 0, 0);
-                        int lineNumStr = lineLength + 1;
+                        int lineLength = CodeBox.SendMessage(this.Handle, EM_LINELENGTH, 0, 0);
+                        int nextLineIndex = lineLength + 1;
                         CodeBox.POINT p1 = new CodeBox.POINT();
                         CodeBox.POINT p2 = new CodeBox.POINT();
-                        CodeBox.SendMessage(this.Handle, 0xd6, p1, lineNumStr);
-                        CodeBox.SendMessage(this.Handle, 0xd6, p2, 0);
-                        Point point1 = new Point(p1.x, p1.y);
-                        Point point2 = new Point(p2.x, p2.y);
+                        CodeBox.SendMessage(this.Handle, EM_POSFROMCHAR, p1, nextLineIndex);
+                        CodeBox.SendMessage(this.Handle, EM_POSFROMCHAR, p2, 0);
                         // Line height is the vertical gap between the first character and a
                         // character on the next line; for example y values 17 and 2 give 15
                         // pixels.
-                        int lineheight = point1.Y - point2.Y;
+                        int lineheight = p1.y - p2.y;
                         // A zero height, as with a single line, would divide by zero, so one line
                         // number is drawn instead.
                         int showLineCounter = lineheight == 0 ? 1 : this.ClientRectangle.Height / lineheight;
                         // Numbers start from the first visible line, so after scrolling to line 40
                         // the top number reads 41.
                         for (int i = 0; i < showLineCounter && firstIndex + i < lineCount; i++)
-                            this.g.DrawString((firstIndex + i + 1).ToString(), this.Font, (Brush)this.textBrush, 0.0f, 5f + (float)((double)i * (double)lineheight));
+                            this.g.DrawString((firstIndex + i + 1).ToString(), this.Font, this.textBrush, 0.0f, 5f + i * lineheight);
                         break;
                     }
                     break;

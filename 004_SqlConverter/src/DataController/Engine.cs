@@ -70,9 +70,7 @@ namespace SqlConverter.DataController {
         /// <returns></returns>
         public string ModifyRaiserror(string content) {
             Regex regex = new Regex(regexString, RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace);
-            Match match = regex.Match(content);
-            string result = regex.Replace(content, new MatchEvaluator(MatchEvaluatorRaiserror));
-            return result;
+            return regex.Replace(content, new MatchEvaluator(MatchEvaluatorRaiserror));
         }
 
         /// <summary>

@@ -172,10 +172,10 @@ namespace SqlConverter.DataController
                 string txt = string.Empty;
                 // The object name is passed as a parameter to sp_helptext rather than spliced into
                 // SQL text.
-                string query = row["name"].ToString();
+                string objectName = row["name"].ToString();
                 command.CommandText = "sp_helptext";
                 command.CommandType = CommandType.StoredProcedure;
-                command.Parameters.AddWithValue("@objname", query);
+                command.Parameters.AddWithValue("@objname", objectName);
                 try
                 {
                     // sp_helptext returns the source as many rows; concatenating them as they come
@@ -193,7 +193,7 @@ namespace SqlConverter.DataController
                 {
                     // Encrypted objects, or names sp_helptext cannot resolve, end up here; the
                     // object is reported as Empty and gets no Detect event.
-                    OnEmptyError(new EmptyErrorEventArgs(query));
+                    OnEmptyError(new EmptyErrorEventArgs(objectName));
                     continue;
                 }
 
@@ -202,17 +202,17 @@ namespace SqlConverter.DataController
                 // per object that is not RaiserrorError.
                 if (engine.IsErrorRAISERROR(txt) == Engine.REGEX_TYPE.RaiserrorError)
                 {
-                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.RaiserrorError, txt, query, type, count, i + 1));
+                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.RaiserrorError, txt, objectName, type, count, i + 1));
                 }
                 else if (engine.IsErrorRAISERROR(txt) == Engine.REGEX_TYPE.RaiserrorFixed)
                 {
-                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.RaiserrorFixed, txt, query, type, count, i + 1));
+                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.RaiserrorFixed, txt, objectName, type, count, i + 1));
                 }
                 else
                 {                    
                     // Clean objects carry no text, so handlers must allow a null body when the
                     // type is OK.
-                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.OK, null, query, type, count, i + 1));
+                    OnDetect(new FilterEventArgs(Engine.REGEX_TYPE.OK, null, objectName, type, count, i + 1));
                 }
             }
         }
